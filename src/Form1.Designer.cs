@@ -117,12 +117,12 @@ namespace ft232comm
         {
             string v_record_time = System.DateTime.Now.ToString("HH:mm:ss.ff");
             this.richTextBoxLog.AppendText("[" + v_record_time + "] Master -> Sent program flash command\n");
-            this.richTextBoxLog.AppendText("[" + v_record_time + "] Master -> " + e.UserState.ToString() + "\n");
             this.textBoxH16Line.Clear();
             for (int i = 0; i < this.flashValue[this.rowCount].Count;i++)
             {
                 this.textBoxH16Line.Text += "0x" + System.Convert.ToString(this.flashValue[this.rowCount][i], 16).PadLeft(2, '0').ToUpper() + " ";
             }
+            this.richTextBoxLog.AppendText("[" + v_record_time + "] Master -> " + this.textBoxH16Line.Text + "\n");
         }
 
         private void UartWrite_worker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)

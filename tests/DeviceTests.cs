@@ -43,6 +43,7 @@ namespace ft232comm.Tests
                 ui.Click("btnSend");
                 Xunit.Assert.True(ui.WaitFor(() => ui.Dialogs.Contains("Success: Update success")));
                 Xunit.Assert.Equal("Program Finished 2/2", ui.Status("StatusLabel"));
+                Xunit.Assert.Contains("Master -> 0x00 0x00 0x00 0x01 0xFF \n", ui.Find<System.Windows.Forms.RichTextBox>("richTextBoxLog").Text);
                 Xunit.Assert.True(ui.WaitFor(() => ui.Status("label_IAPStatus") == "Normal mode"));
                 Xunit.Assert.Equal(new[]
                 {
