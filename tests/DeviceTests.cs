@@ -87,6 +87,8 @@ namespace ft232comm.Tests
                 ui.Click("btnSend");
                 Xunit.Assert.Contains("Warning: Slave aleady left boot mode", ui.Dialogs);
                 Xunit.Assert.Equal(new[] { "exit" }, ui.DeviceReport());
+                ui.Click("btnConnect");
+                Xunit.Assert.True(ui.WaitFor(() => ui.Dialogs.Contains(": Disconnection")));
             }
         }
     }

@@ -143,14 +143,14 @@ namespace ft232comm.Tests
             }
         }
 
-        // Closes the port, then the device, and lets the form's reader finish before the form goes.
+        // Closes the port and lets the form's reader finish, then ends the device.
         public void Dispose()
         {
-            int disconnections = this.Dialogs.Count(d => d == ": Disconnection");
-            bool connected = this.Find<System.Windows.Forms.Button>("btnConnect").Text == "Disconnect";
-            if (connected)
+            if (this.Find<System.Windows.Forms.Button>("btnConnect").Text == "Disconnect")
             {
+                int disconnections = this.Dialogs.Count(d => d == ": Disconnection");
                 this.Click("btnConnect");
+                this.WaitFor(() => this.Dialogs.Count(d => d == ": Disconnection") > disconnections);
             }
             if (this.socat != null)
             {
@@ -160,10 +160,6 @@ namespace ft232comm.Tests
                 }
                 this.socat.WaitForExit();
                 System.IO.File.Delete("COM7");
-            }
-            if (connected)
-            {
-                this.WaitFor(() => this.Dialogs.Count(d => d == ": Disconnection") > disconnections);
             }
             this.timer.Stop();
             this.Form.Close();
