@@ -62,14 +62,6 @@ namespace ft232comm.Tests
             Xunit.Assert.True(this.WaitFor(() => this.Status("label_IAPStatus") == "Update mode"));
         }
 
-        public static string Record(int address, int type, params byte[] data)
-        {
-            byte[] head = new byte[] { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type };
-            byte[] bytes = head.Concat(data).ToArray();
-            byte sum = (byte)-bytes.Sum(b => b);
-            return ":" + System.BitConverter.ToString(bytes.Concat(new[] { sum }).ToArray()).Replace("-", "");
-        }
-
         public static string WriteH16(params string[] lines)
         {
             string path = System.IO.Path.GetTempFileName();
