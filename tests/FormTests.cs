@@ -16,7 +16,7 @@ namespace ft232comm.Tests
         [Xunit.Fact]
         public void Start_ListsComPortsAndDefaults()
         {
-            string[] entries = new string[] { "COM3", "COM12", "COMX" };
+            string[] entries = new string[] { "COM3", "COM12", "COM9.log" };
             foreach (string entry in entries)
             {
                 System.IO.File.WriteAllText(entry, "");
