@@ -17,6 +17,7 @@ namespace device
         private const byte PROGRAM_FAIL = 0x10;
         private const byte LEFT_BOOT_MODE = 0x04;
 
+        // The chip's flash: old firmware (here zeros) until erased to 0xFF, then programmed.
         private byte[] flash = new byte[0x10000];
         private volatile bool bootMode = true;
         private System.IO.Stream input = System.Console.OpenStandardInput();
@@ -29,10 +30,6 @@ namespace device
 
         private void Run()
         {
-            for (int i = 0; i < this.flash.Length; i++)
-            {
-                this.flash[i] = 0xFF;
-            }
             new System.Threading.Thread(this.SendWaiting) { IsBackground = true }.Start();
             byte[] header = new byte[4];
             while (this.Read(header))
