@@ -101,7 +101,7 @@ namespace ft232comm
                     if (this.ft232.IsOpen)
                     {
                         this.ft232.Write(v_send_value, 0, v_send_value.Length);
-                        this.uartWrite_worker.ReportProgress(this.rowCount, this.textBoxH16Line.Text);
+                        this.uartWrite_worker.ReportProgress(this.rowCount);
                         // waiting for slaver write finish
                         System.Threading.Thread.Sleep(System.Convert.ToInt32(this.numericUpDown_speed.Value));
                     }
