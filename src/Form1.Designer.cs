@@ -103,7 +103,7 @@ namespace ft232comm
                         this.ft232.Write(v_send_value, 0, v_send_value.Length);
                         this.uartWrite_worker.ReportProgress(this.rowCount);
                         // waiting for slaver write finish
-                        System.Threading.Thread.Sleep(System.Convert.ToInt32(this.numericUpDown_speed.Value));
+                        System.Threading.Thread.Sleep((int)e.Argument);
                     }
                 }
             }
@@ -118,9 +118,9 @@ namespace ft232comm
             string v_record_time = System.DateTime.Now.ToString("HH:mm:ss.ff");
             this.richTextBoxLog.AppendText("[" + v_record_time + "] Master -> Sent program flash command\n");
             this.textBoxH16Line.Clear();
-            for (int i = 0; i < this.flashValue[this.rowCount].Count;i++)
+            for (int i = 0; i < this.flashValue[e.ProgressPercentage].Count;i++)
             {
-                this.textBoxH16Line.Text += "0x" + System.Convert.ToString(this.flashValue[this.rowCount][i], 16).PadLeft(2, '0').ToUpper() + " ";
+                this.textBoxH16Line.Text += "0x" + System.Convert.ToString(this.flashValue[e.ProgressPercentage][i], 16).PadLeft(2, '0').ToUpper() + " ";
             }
             this.richTextBoxLog.AppendText("[" + v_record_time + "] Master -> " + this.textBoxH16Line.Text + "\n");
         }
@@ -313,6 +313,8 @@ namespace ft232comm
                         {
                             System.Collections.Generic.List<byte> temp = new System.Collections.Generic.List<byte>();
                             string line = readFile.ReadLine().Replace(":", "");
+                            if (line.Length < 6)
+                                continue;
                             string lineWirteByteTemp = string.Empty;
                             if ((line[2].ToString() + line[3].ToString() + line[4].ToString() + line[5].ToString()) == this.textBox_startAddress.Text)
                                 isH16OK = true;
@@ -356,7 +358,7 @@ namespace ft232comm
                 this.progressBar1.Maximum = this.flashValue.Count-1;
                 this.progressBar1.Value = 0;
                 this.StatusLabel.Text = "0/" + this.progressBar1.Maximum.ToString();
-                this.uartWrite_worker.RunWorkerAsync();
+                this.uartWrite_worker.RunWorkerAsync(System.Convert.ToInt32(this.numericUpDown_speed.Value));
             }
             else
             {

@@ -41,6 +41,9 @@ namespace ft232comm.Tests
                 ui.Connect();
                 ui.Click("btnLoadh16");
                 ui.Click("btnSend");
+                // The form is busy while the records go out: it handles each report after the writer has moved on.
+                Xunit.Assert.True(ui.WaitFor(() => ui.Status("StatusLabel") == "0/2"));
+                System.Threading.Thread.Sleep(3000);
                 Xunit.Assert.True(ui.WaitFor(() => ui.Dialogs.Contains("Success: Update success")));
                 Xunit.Assert.Equal("Program Finished 2/2", ui.Status("StatusLabel"));
                 Xunit.Assert.Contains("Master -> 0x00 0x00 0x00 0x01 0xFF \n", ui.Find<System.Windows.Forms.RichTextBox>("richTextBoxLog").Text);
