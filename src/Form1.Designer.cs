@@ -342,7 +342,7 @@ namespace ft232comm
                     {
                         for (int i = 0; i < this.flashValue[this.rowCount].Count; i++)
                         {
-                            this.textBoxH16Line.Text += "0x" + System.Convert.ToString(this.flashValue[0][i], 16).PadLeft(2, '0').ToUpper() + " "; ;
+                            this.textBoxH16Line.Text += "0x" + System.Convert.ToString(this.flashValue[0][i], 16).PadLeft(2, '0').ToUpper() + " ";
                         }
                     }
                 }
