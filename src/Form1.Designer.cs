@@ -139,7 +139,7 @@ namespace ft232comm
             groupBoxControl(true);
             if (!e.Cancelled)
             {
-                this._isPolling(false);
+                this.setPolling(false);
             }
         }
 
@@ -177,7 +177,7 @@ namespace ft232comm
             string v_feedback = (string)e.UserState;
             if (v_feedback == "0x03 0x05 0xF8")
             {
-                this._isPolling(true);
+                this.setPolling(true);
             }
             else
             {
@@ -191,7 +191,7 @@ namespace ft232comm
                 }
                 if (v_feedback == "0x03 0x04 0xF9")
                 {
-                    this._isPolling(false);
+                    this.setPolling(false);
                     this.richTextBoxLog.AppendTextColorful("[" + v_record_time + "] Slave -> Left boot mode success", System.Drawing.Color.Green, true);
                 }
                 if (v_feedback == "0x03 0x03 0xFA")
@@ -273,7 +273,7 @@ namespace ft232comm
                 if (this.ft232.IsOpen)
                 {
                     this.ft232.Write(v_send_value, 0, v_send_value.Length);
-                    this._isPolling(false);
+                    this.setPolling(false);
                 }
             }
             catch (System.Exception ex)
@@ -475,7 +475,7 @@ namespace ft232comm
             }
         }
 
-        private void _isPolling(bool p)
+        private void setPolling(bool p)
         {
             this.isPolling = p;
             if (p)
